@@ -1,0 +1,7 @@
+/// <summary>
+/// A script that registers its handlers with EventDispatcher, and removes them again before it goes.
+/// </summary>
+public interface IEventListener {
+	void AddEventHandlers();
+	void RemoveEventHandlers();
+}
