@@ -21,7 +21,7 @@ public abstract class SceneTest : IDisposable
         Console.SetOut(log);
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         SceneManager.LoadScene("empty");
         if (LevelsManager.Instance) UnityEngine.Object.Destroy(LevelsManager.Instance.gameObject);
