@@ -44,7 +44,7 @@ public class LevelsManager : MonoBehaviour
 	public int GetIndexOfCurrentScene() {
 		return levels.Select((data, index) => new {data, index})
 			.FirstOrDefault(o =>  o.data.scene == PrefsUtils.Instance.CurrentLevel)
-			.index;
+			?.index ?? -1;
 	}
 
 	public LevelData NextLevel {
@@ -89,10 +89,12 @@ public class LevelsManager : MonoBehaviour
 			// until it is unlocked.
 			get { return PlayerPrefs.GetInt (scene, 1) == 1; }
 			set {
+				// Only unlocking a locked level updates LastUnlocked. Locking a level, or unlocking
+				// one that is already unlocked, leaves it unchanged.
+				bool unlocking = value == false && IsLocked;
 				PlayerPrefs.SetInt (scene, value ? 1 : 0);
 				PlayerPrefs.Save ();
-				// Only unlocking updates LastUnlocked. Locking a level leaves it unchanged.
-				if(value == false) PrefsUtils.Instance.LastUnlocked = scene;
+				if(unlocking) PrefsUtils.Instance.LastUnlocked = scene;
 			}
 		}
 		

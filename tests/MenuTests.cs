@@ -49,6 +49,8 @@ public class MenuTests : SceneTest
         Assert.Same(levels, LevelsManager.Instance);
         Assert.True(levels);
 
+        // No level is current yet, so the next one is the first.
+        Assert.Equal("level01", levels.NextLevel.scene);
         Assert.True(levels.GetLevel(1).IsLocked);
         levels.GetLevel(1).IsLocked = false;
         Assert.False(levels.GetLevel(1).IsLocked);
@@ -88,6 +90,9 @@ public class MenuTests : SceneTest
         EventDispatcher.Instance.AddEventHandler("showbar", showBar);
         EventDispatcher.Instance.AddEventHandler("currentlevel", currentLevel);
         levels.GetLevel(1).IsLocked = false;
+        // Back in the menu, the progress is kept.
+        menu = Make<Menu>();
+        Frame();
         menu.PlayCurrent();
         EventDispatcher.Instance.RemoveEventHandler("showbar", showBar);
         EventDispatcher.Instance.RemoveEventHandler("currentlevel", currentLevel);
