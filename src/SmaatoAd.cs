@@ -24,7 +24,7 @@ public class SmaatoAd : MonoBehaviour, IEventListener
 		EventDispatcher.Instance.RemoveEventHandler("hideSmaatoAd", HideAd);
 	}
 
-	private void Start()
+	private void Awake()
 	{
 		AddEventHandlers();
 	}
@@ -36,7 +36,7 @@ public class SmaatoAd : MonoBehaviour, IEventListener
 
 	private void ShowAd( System.EventArgs args )
 	{
-		AndroidJavaObject pluginInstance = getPluginInstance();
+		using AndroidJavaObject pluginInstance = getPluginInstance();
 		if(pluginInstance != null)
 		{
 			pluginInstance.Call("load");
@@ -51,7 +51,7 @@ public class SmaatoAd : MonoBehaviour, IEventListener
 
 	private void HideAd( System.EventArgs args )
 	{
-		AndroidJavaObject pluginInstance = getPluginInstance();
+		using AndroidJavaObject pluginInstance = getPluginInstance();
 		if(pluginInstance != null)
 		{
 			pluginInstance.Call("hide");

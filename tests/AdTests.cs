@@ -58,13 +58,15 @@ public class AdTests : SceneTest
     public void SmaatoPanelShowsAndHidesTheSmaatoAd()
     {
         Make<SmaatoAd>();
-        GameObject panel = Inactive("smaato panel");
+        // The panel is active as the scene loads, before any Start has run.
+        GameObject panel = new GameObject("smaato panel");
         panel.AddComponent<SmatoEnabler>();
-        Frame();
-        panel.SetActive(true);
         Assert.Contains("com.example.game.SmaatoPlugin.getInstance(http://203.0.113.10/troll.html, 240, 360, 0, 1, 0)", Log);
         Assert.Equal(1, Count("com.example.game.SmaatoPlugin.load()"));
+        Frame();
         panel.SetActive(false);
         Assert.Equal(1, Count("com.example.game.SmaatoPlugin.hide()"));
+        panel.SetActive(true);
+        Assert.Equal(2, Count("com.example.game.SmaatoPlugin.load()"));
     }
 }
