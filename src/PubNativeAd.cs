@@ -268,7 +268,7 @@ public class PubNativeAd : MonoBehaviour {
 		yield return www;	
 		
 		www.LoadImageIntoTexture(tex);	
-		if( tex ){
+		if( www.error == null ){
 			coverImage.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
 			// The impression is confirmed only after the cover image has been applied.
 			StartCoroutine(ConfirmImpression(confirm_url));
