@@ -199,21 +199,16 @@ public class PubNativeAd : MonoBehaviour {
 		}
 
 		var ad = ads[0];
-		SimpleJSON.JSONNode jetitle = ad["title"];
-	    SimpleJSON.JSONNode icon_url = ad["icon_url"];
-		SimpleJSON.JSONNode banner_url = ad["banner_url"];
-		SimpleJSON.JSONNode cta = ad["cta_text"];
-		SimpleJSON.JSONNode description = ad["description"];
-		click_url = (string)ad["click_url"];
+		click_url = ad["click_url"];
 		// The first beacon's url is what ConfirmImpression requests once the cover image has
 		// loaded.
-		confirm_url = (string)ad["beacons"][0]["url"];
+		confirm_url = ad["beacons"][0]["url"];
 
-		title.text = (string)jetitle;
-		StartCoroutine (LoadIconImage((string)icon_url)); 
-		StartCoroutine (LoadCoverImage((string)banner_url));
-		callToAction.text = (string)cta;
-		socialContext.text = (string)description;
+		title.text = ad["title"];
+		StartCoroutine (LoadIconImage(ad["icon_url"])); 
+		StartCoroutine (LoadCoverImage(ad["banner_url"]));
+		callToAction.text = ad["cta_text"];
+		socialContext.text = ad["description"];
 		Debug.Log(N.ToString());
 	}
 
@@ -223,8 +218,7 @@ public class PubNativeAd : MonoBehaviour {
 		yield return www;
 		if (www.error == null)
 		{
-			string txt = www.text;
-			Debug.Log("confirm: " + txt);
+			Debug.Log("confirm: " + www.text);
 		}
 		else
 		{
