@@ -70,8 +70,7 @@ public class SmaatoAd : MonoBehaviour, IEventListener
 			{
 				// Called on every show and hide with the current fields. orientation and
 				// verticalPosition are never assigned, so they are always 0.
-				AndroidJavaObject pluginInstance = pluginClass.CallStatic<AndroidJavaObject>("getInstance", url , width, height, orientation, horizontalPosition, verticalPosition);
-				return pluginInstance;
+				return pluginClass.CallStatic<AndroidJavaObject>("getInstance", url , width, height, orientation, horizontalPosition, verticalPosition);
 			}		
 		}
 		return null;
