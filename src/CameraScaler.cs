@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraScaler : MonoBehaviour {
 	void LateUpdate () {
-		float multipliers = (float)Screen.height / (float)Screen.width; // 1920/1080=1.777
+		float multipliers = (float)Screen.height / Screen.width; // 1920/1080=1.777
 		Camera c = GetComponent<Camera>();
 		// Height follows the aspect ratio. For 1920x1080: 1.777 * 9.6 = 17.07. Then min = 11.67
 		// and y = 1 - 11.67 = -10.67.
