@@ -6,9 +6,9 @@ namespace SimpleJSON
 {
     public class JSON
     {
-        public static JSONNode Parse(string aJSON)
+        public static JSONNode Parse(string json)
         {
-            return new JSONNode(JsonNode.Parse(aJSON));
+            return new JSONNode(JsonNode.Parse(json));
         }
     }
 
@@ -21,14 +21,14 @@ namespace SimpleJSON
             this.node = node;
         }
 
-        public JSONNode this[string aKey]
+        public JSONNode this[string key]
         {
-            get { return new JSONNode(((JsonObject)node)[aKey]); }
+            get { return new JSONNode(((JsonObject)node)[key]); }
         }
 
-        public JSONNode this[int aIndex]
+        public JSONNode this[int index]
         {
-            get { return new JSONNode(((JsonArray)node)[aIndex]); }
+            get { return new JSONNode(((JsonArray)node)[index]); }
         }
 
         public JSONArray AsArray
